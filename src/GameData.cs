@@ -439,6 +439,11 @@ public static string getCoinDesc = "获得$金币.";
 			rateCount=PreviewLabs.PlayerPrefs.GetInt(rateCountStr);
 		}
 		
+		// Chinese strings are the defaults; English ones overwrite them when the device language
+		// is not Chinese.
+		isZh=U3dCallAndroid.isZh();
+		initLocalLanguage();
+		
 		// Adds 1000 coins and restarts the 20-hour clock.
 		if(currentTimeMillis()-prefGetCoinTime>getCoinsTime){
 			Messenger<string>.Broadcast("showMsg", getCoinsMsg);
@@ -450,11 +455,6 @@ public static string getCoinDesc = "获得$金币.";
 			bShouZFB=true;
 		}
 		FlushAllData();
-		
-		// Chinese strings are the defaults; English ones overwrite them when the device language
-		// is not Chinese.
-		isZh=U3dCallAndroid.isZh();
-		initLocalLanguage();
 	}
 	
 	public void initLocalLanguage(){

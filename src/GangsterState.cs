@@ -4,9 +4,9 @@
 public enum GangsterState
 {
     /// <summary>
-    /// IDLE has value zero, so an unset GangsterState is IDLE.
+    /// WAITING has value zero, so an unset GangsterState is WAITING.
     /// </summary>
-    IDLE,
+    WAITING,
     FINDINGPLAYER,
     FINDED,
     FIGHTING

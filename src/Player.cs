@@ -188,7 +188,7 @@ public class Player : MonoBehaviour {
 		}
 		
 		// Press tracking above runs in every game state. Everything below runs only during play.
-		if( GameData.gameState != GameData.GameState.PLAY ) {
+		if( GameData.gameState != GameState.GAMEPLAY ) {
 			return;			
 		}
 		

@@ -134,6 +134,7 @@ namespace UnityEngine
 		{
 			var go = new GameObject(source.name);
 			go.tag = source.tag;
+			go.layer = source.layer;
 			go.activeSelf = source.activeSelf;
 			map[source] = go;
 			map[source.transform] = go.transform;
