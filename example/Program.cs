@@ -50,7 +50,7 @@ public static class Program
 			if (w.Length == 0 || w[0].StartsWith("#")) continue;
 			try {
 				Command(w, line.Trim());
-			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is NullReferenceException) {
+			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is NullReferenceException || e is InvalidOperationException) {
 				Console.WriteLine("? " + line.Trim());
 			}
 		}
@@ -123,9 +123,11 @@ public static class Program
 			break;
 		case "type":
 			GameObject.Find(w[1]).GetComponent<UIInput>().text = line.Substring(line.IndexOf(w[1]) + w[1].Length).Trim();
+			Step(Frame);
 			break;
 		case "slide":
 			GameObject.Find(w[1]).GetComponent<UISlider>().sliderValue = Mathf.Clamp01(F(w[2]));
+			Step(Frame);
 			break;
 		case "wait":
 			Step(F(w[1]));

@@ -225,7 +225,7 @@ static class Scene
 
 		Transform a = (gui.aboutObject = Make("AboutScreen", r)).transform;
 		about.closeGUITexture = Tex("AboutClose", a, 340, 180, 40, 40);
-		Text("AboutText", a, -300, 100, font, "About");
+		Text("AboutText", a, -300, 100, font, zh ? "关于" : "About");
 
 		gui.gameDesc = Make("GameDesc", r);
 		var desc = gui.gameDesc.AddComponent<MyGUIText>();
@@ -249,6 +249,8 @@ static class Scene
 		var weapons = new GameObject[gunNames.Length + 1];
 		for (int i = 0; i < weapons.Length; i++)
 			weapons[i] = Player(i, arms, hitWall, bleed);
+		var first = (GameObject)UnityEngine.Object.Instantiate(weapons[weapons.Length - 1]);
+		first.name = "_Player";
 		GameObject police = Make("police");
 		police.AddComponent<Animation>();
 		police.AddComponent<PoliceAnim>();
@@ -282,7 +284,5 @@ static class Scene
 		game.leiDaDianGuiTexture = Tex("RadarPlayer", null, 0, 0, 6, 6);
 		game.leiDaDianPlayer = game.leiDaDianGuiTexture.gameObject;
 
-		var first = (GameObject)UnityEngine.Object.Instantiate(weapons[weapons.Length - 1]);
-		first.name = "_Player";
 	}
 }
