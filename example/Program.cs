@@ -92,7 +92,7 @@ public static class Program
 			Step(Frame);
 		}
 		Host.Touch(0, to, TouchPhase.Ended);
-		Step(Frame * 2);
+		Step(Frame * 3);
 	}
 
 	static void Command(string[] w, string line)

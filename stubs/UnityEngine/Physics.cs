@@ -75,7 +75,7 @@ namespace UnityEngine
 			Vector3 p = transform.position + motion;
 			float bottom = p.y + center.y - height / 2f;
 			if (bottom < 0f) {
-				p.y -= bottom;
+				p.y = height / 2f - center.y;
 				bottom = 0f;
 			}
 			transform.position = p;
