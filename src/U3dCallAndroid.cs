@@ -1,5 +1,4 @@
-// Stands for the game's bridge to its Android activity (the original script is not available),
-// written for this project from its callers.
+// The game's bridge to its Android activity, written for this project from its callers.
 using UnityEngine;
 
 /// <summary>
