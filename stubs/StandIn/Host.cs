@@ -44,8 +44,6 @@ namespace StandIn
 
 		public static IEnumerable<GameObject> Objects { get { return Engine.scene.Where(go => go.active).ToArray(); } }
 
-		public static IEnumerable<Transform> Children(Transform t) { return t.children.ToArray(); }
-
 		// What OnGUI drew in the last frame.
 		public static IEnumerable<KeyValuePair<Rect, string>> Drawn { get { return Engine.draws.ToArray(); } }
 	}

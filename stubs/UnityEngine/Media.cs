@@ -6,12 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
-
-	public class AnimationClip : Object
-	{
-		public float length { get; set; } = 1f;
-	}
+	public enum WrapMode { Default, Once, Loop }
 
 	public class AnimationState
 	{
@@ -55,12 +50,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void AddClip(AnimationClip clip, string newName)
-		{
-			states.RemoveAll(s => s.name == newName);
-			states.Add(new AnimationState { name = newName, length = clip.length, wrapMode = defaultWrapMode });
-		}
-
 		// Stops the others and plays this one from the start.
 		public bool Play(string animation)
 		{
@@ -92,9 +81,7 @@ namespace UnityEngine
 
 		public bool isPlaying { get { return states.Any(s => s.enabled); } }
 
-		public bool IsPlaying(string name) { return states.Any(s => s.name == name && s.enabled); }
-
-		// Once (and Default) stop at the end of the clip; Loop, PingPong and ClampForever keep playing.
+		// Once (and Default) stop at the end of the clip; Loop keeps playing.
 		internal override void EngineUpdate()
 		{
 			foreach (AnimationState s in states.Where(s => s.enabled).ToArray()) {
@@ -133,8 +120,6 @@ namespace UnityEngine
 			Console.WriteLine("sound: " + (clip != null ? clip.name : "(none)"));
 		}
 
-		public void Stop() { started = false; }
-
 		public bool isPlaying
 		{
 			get { return started && clip != null && (loop || Time.time - startTime < clip.length); }
@@ -157,8 +142,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		Material ownMaterial;
-
-		public bool enabled { get; set; } = true;
 
 		// Each renderer has its own material, made when first read.
 		public Material material

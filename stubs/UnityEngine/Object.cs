@@ -135,14 +135,12 @@ namespace UnityEngine
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 		public Animation animation { get { return owner.animation; } }
-		public Renderer renderer { get { return owner.renderer; } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 
 		public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
-		public void SendMessageUpwards(string methodName, object value = null) { owner.SendMessageUpwards(methodName, value); }
 		public void BroadcastMessage(string methodName, object value = null) { owner.BroadcastMessage(methodName, value); }
 
 		// A built-in component copies what it holds of its own when Instantiate clones it.

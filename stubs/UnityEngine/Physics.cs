@@ -13,15 +13,12 @@ namespace UnityEngine
 
 		public Vector3 origin { get; set; }
 		public Vector3 direction { get { return dir; } set { dir = value.normalized; } }
-
-		public Vector3 GetPoint(float distance) { return origin + dir * distance; }
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; set; }
-		public float distance { get; set; }
 	}
 
 	public struct LayerMask
@@ -109,7 +106,7 @@ namespace UnityEngine
 					float t;
 					if (Slab(origin, direction, distance, min, max, out t) && t < nearest) {
 						nearest = t;
-						hit = new RaycastHit { collider = c, point = origin + direction * t, distance = t };
+						hit = new RaycastHit { collider = c, point = origin + direction * t };
 					}
 				}
 			}

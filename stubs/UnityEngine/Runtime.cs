@@ -36,7 +36,7 @@ namespace UnityEngine
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 
 	public struct Touch
 	{
