@@ -54,10 +54,10 @@ namespace UnityEngine
 		public static int touchCount { get { return touches.Count; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
 
-		// The host feeds fingers only; there is no mouse.
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
+		// The host feeds fingers only; as on a phone, the first finger also acts as mouse button 0.
+		public static Vector3 mousePosition { get { return touches.Count > 0 ? (Vector3)touches[0].position : Vector3.zero; } }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && touches.Exists(t => t.phase == TouchPhase.Began); }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && touches.Exists(t => t.phase == TouchPhase.Ended); }
 
 		public static bool GetKey(string name) { return keys.Contains(name); }
 		public static bool GetKeyDown(KeyCode key)
