@@ -76,9 +76,8 @@ public static class Program
 		used = 1;
 		GUITexture t = Host.Objects.Where(go => go.name == w[at]).Select(go => go.GetComponent<GUITexture>())
 			.First(g => g != null && g.enabled);
-		Vector3 p = t.transform.position;
-		return new Vector2(p.x * Screen.width + t.pixelInset.x + t.pixelInset.width / 2,
-			p.y * Screen.height + t.pixelInset.y + t.pixelInset.height / 2);
+		Rect r = t.GetScreenRect();
+		return new Vector2(r.x + r.width / 2, r.y + r.height / 2);
 	}
 
 	static void Touch(Vector2 from, Vector2 to, float seconds)
@@ -148,10 +147,9 @@ public static class Program
 		foreach (GameObject go in Host.Objects) {
 			GUITexture t = go.GetComponent<GUITexture>();
 			if (t != null && t.enabled) {
-				Vector3 p = go.transform.position;
-				Rect r = t.pixelInset;
+				Rect r = t.GetScreenRect();
 				Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "texture {0} ({1:0}, {2:0}, {3:0}, {4:0})",
-					go.name, p.x * Screen.width + r.x, p.y * Screen.height + r.y, r.width, r.height));
+					go.name, r.x, r.y, r.width, r.height));
 			}
 			GUIText text = go.GetComponent<GUIText>();
 			if (text != null && text.enabled) Console.WriteLine("text " + go.name + ": " + Flat(text.text));

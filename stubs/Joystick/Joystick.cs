@@ -13,12 +13,10 @@ public class Joystick : MonoBehaviour
 		position = new Vector2(0f, 0f);
 		GUITexture gui = GetComponent<GUITexture>();
 		if (gui == null) return;
-		// The screen rect, as GUITexture.HitTest computes it.
-		Rect inset = gui.pixelInset;
-		Vector3 p = transform.position;
-		float halfWidth = inset.width * 0.5f, halfHeight = inset.height * 0.5f;
-		float centreX = p.x * Screen.width + inset.x + halfWidth;
-		float centreY = p.y * Screen.height + inset.y + halfHeight;
+		Rect rect = gui.GetScreenRect();
+		float halfWidth = rect.width * 0.5f, halfHeight = rect.height * 0.5f;
+		float centreX = rect.x + halfWidth;
+		float centreY = rect.y + halfHeight;
 		for (int i = 0; i < Input.touchCount; i++) {
 			Touch touch = Input.GetTouch(i);
 			if (touch.phase != TouchPhase.Began && touch.phase != TouchPhase.Moved && touch.phase != TouchPhase.Stationary)

@@ -18,13 +18,18 @@ namespace UnityEngine
 		public Color color = Color.gray;
 		public Texture texture;
 
-		// The screen rect is the transform's position times the screen size, plus pixelInset.
-		public bool HitTest(Vector3 screenPosition)
+		// The transform's position times the screen size, plus pixelInset.
+		public Rect GetScreenRect()
 		{
 			Vector3 p = transform.position;
-			float x = p.x * Screen.width + pixelInset.x, y = p.y * Screen.height + pixelInset.y;
-			return screenPosition.x >= x && screenPosition.x <= x + pixelInset.width
-				&& screenPosition.y >= y && screenPosition.y <= y + pixelInset.height;
+			return new Rect(p.x * Screen.width + pixelInset.x, p.y * Screen.height + pixelInset.y, pixelInset.width, pixelInset.height);
+		}
+
+		public bool HitTest(Vector3 screenPosition)
+		{
+			Rect r = GetScreenRect();
+			return screenPosition.x >= r.x && screenPosition.x <= r.x + r.width
+				&& screenPosition.y >= r.y && screenPosition.y <= r.y + r.height;
 		}
 	}
 
