@@ -123,9 +123,7 @@ namespace UnityEngine
 			if (loaded) {
 				var tree = new List<GameObject>();
 				Collect(copy, tree);
-				foreach (GameObject go in tree.Where(g => g.active))
-					foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray())
-						Activate(mb);
+				Awaken(tree);
 			}
 			return original is Component ? (Object)map[original] : copy;
 		}
@@ -216,6 +214,16 @@ namespace UnityEngine
 			}
 		}
 
+		// Awake and OnEnable of the behaviours of the active objects among these.
+		static void Awaken(IEnumerable<GameObject> objects)
+		{
+			foreach (GameObject go in objects.Where(g => g.active))
+				foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray())
+					Activate(mb);
+		}
+
+		static bool Running(MonoBehaviour mb) { return mb.started && mb.enabled && mb.gameObject.active && !mb.destroyed; }
+
 		static IEnumerable<T> Live<T>() where T : Behaviour
 		{
 			return scene.ToArray().Where(go => go.active).SelectMany(go => go.components.OfType<T>().ToArray());
@@ -224,10 +232,7 @@ namespace UnityEngine
 		internal static void Load()
 		{
 			loaded = true;
-			foreach (GameObject go in scene.ToArray())
-				if (go.active)
-					foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray())
-						Activate(mb);
+			Awaken(scene.ToArray());
 			ProcessDestroys();
 		}
 
@@ -240,7 +245,7 @@ namespace UnityEngine
 					Call(mb, "Start");
 				}
 			foreach (MonoBehaviour mb in Live<MonoBehaviour>())
-				if (mb.started && mb.enabled && mb.gameObject.active && !mb.destroyed)
+				if (Running(mb))
 					Call(mb, "Update");
 			Tuple<MonoBehaviour, string, float> due;
 			while ((due = invokes.Where(i => i.Item3 <= Time.time).OrderBy(i => i.Item3).FirstOrDefault()) != null) {
@@ -251,7 +256,7 @@ namespace UnityEngine
 				if (b.enabled && !b.destroyed) b.EngineUpdate();
 			draws.Clear();
 			foreach (MonoBehaviour mb in Live<MonoBehaviour>())
-				if (mb.started && mb.enabled && mb.gameObject.active && !mb.destroyed)
+				if (Running(mb))
 					Call(mb, "OnGUI");
 			ProcessDestroys();
 			Input.EndFrame();
