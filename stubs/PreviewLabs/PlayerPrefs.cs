@@ -1,5 +1,4 @@
 // Stand-in for the PreviewLabs PlayerPrefs script, written for this project from its callers (the original is not available).
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -48,18 +47,11 @@ namespace PreviewLabs
 			string dir = Path.GetDirectoryName(path);
 			if (!string.IsNullOrEmpty(dir))
 				Directory.CreateDirectory(dir);
-			// Written aside first so a kill during the write leaves the old file whole.
-			string temp = path + ".tmp";
-			File.WriteAllText(temp, lines.ToString());
-			File.Move(temp, path, true);
+			File.WriteAllText(path, lines.ToString());
 		}
 
 		private static void Set(string key, object value)
 		{
-			if (key == null)
-				throw new ArgumentNullException("key");
-			if (key.IndexOf('\n') >= 0 || key.IndexOf('\r') >= 0)
-				throw new ArgumentException("A PlayerPrefs key cannot contain a line break.", "key");
 			Table[key] = value;
 		}
 
