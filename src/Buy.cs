@@ -36,9 +36,7 @@ public class Buy : MonoBehaviour {
 				Messenger<string>.Broadcast("showMsg",GameData.enterNumbers);
 				return;
 			}
-			// This int product can overflow on a large count and go negative, which would pass the
-			// coin check.
-			int buyPrice=buyCount*GameData.gunsBulletsPrice[weaponsIndex];
+			int buyPrice=checked(buyCount*GameData.gunsBulletsPrice[weaponsIndex]);
 			if (buyPrice>GameData.coinCount) {
 				Messenger<string>.Broadcast("showMsg",GameData.noCoins);
 			} else {

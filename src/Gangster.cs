@@ -159,7 +159,7 @@ public class Gangster : MonoBehaviour {
                 enableShoot = false;
                 if (Random.value > 0.4)
                 {
-                    float x = Random.Range(10 , 10);
+                    float x = Random.Range(-10 , 10);
                     float z = Random.Range(-10 , 10);
                     man.SetDestination(new Vector3(transform.position.x+x, 20, transform.position.z+z));
                     SendMessage("runreload");
@@ -413,7 +413,7 @@ public class Gangster : MonoBehaviour {
 		SendMessage("pain");
 		if(lifeValue<=0){
 			SendMessage("PlayerdDie");
-			GameData.coinCount+=GameData.killGCoins;
+			GameData.saveCoinCount(GameData.coinCount+GameData.killGCoins);
             curFindingOrFightingGCount--;
 			
 			GameObject[] gs=GameObject.FindGameObjectsWithTag("Gangsters");

@@ -135,7 +135,7 @@ public class _GUI : MonoBehaviour
         shopPage.SetActiveRecursively(b);
         shopObject.SetActiveRecursively(b);
 
-        if (!GameData.bShouZFB || !GameData.isZh)
+        if (!binit && (!GameData.bShouZFB || !GameData.isZh))
         {
             shopZFB.SetActiveRecursively(false);
             shopZFBBtn.SetActiveRecursively(false);

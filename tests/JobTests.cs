@@ -125,7 +125,7 @@ public class JobTests
 	public void J10_BuyClipsWithCoins()
 	{
 		string data = Play.Saved(Play.NewData(), "coinCount:int:1000");
-		string[] screens = Play.Screens(Play.Run(data, "tap WeaponsBg; tap BuyAK47; type BuyCount 2; click BuyButton; show; type BuyCount x; click BuyButton; show; type BuyCount -1; click BuyButton; show; type BuyCount 9; click BuyButton; show; tap BuyShop; show; tap ShopClose; tap BuyClose; show"));
+		string[] screens = Play.Screens(Play.Run(data, "tap WeaponsBg; tap BuyAK47; type BuyCount 2; click BuyButton; show; type BuyCount x; click BuyButton; show; type BuyCount -1; click BuyButton; show; type BuyCount 9; click BuyButton; show; type BuyCount 21474837; click BuyButton; show; tap BuyShop; show; tap ShopClose; tap BuyClose; show"));
 		Assert.Contains("text BuyCoins: 800", screens[0]);
 		Assert.Contains("text BuyClips: 7", screens[0]);
 		Assert.Contains("gui: Purchase Successfully, / Consumed 200 coins.", screens[0]);
@@ -133,8 +133,11 @@ public class JobTests
 		Assert.Contains("gui: Please enter a number!", screens[2]);
 		Assert.Contains("gui: Coins is not enough.  / Please Go to shop to buy.", screens[3]);
 		Assert.Contains("text BuyClips: 7", screens[3]);
-		Assert.Contains("text ShopCoins: 800", screens[4]);
-		Assert.Contains("texture DESERTEAGLE", screens[5]);
+		Assert.Contains("gui: Please enter a number!", screens[4]);
+		Assert.Contains("text BuyCoins: 800", screens[4]);
+		Assert.Contains("text BuyClips: 7", screens[4]);
+		Assert.Contains("text ShopCoins: 800", screens[5]);
+		Assert.Contains("texture DESERTEAGLE", screens[6]);
 		Assert.Contains("coinCount:int:800", Play.Prefs(data));
 		Assert.Contains("AK47:int:7", Play.Prefs(data));
 	}
@@ -217,9 +220,9 @@ public class JobTests
 	public void J17_SavedDataOutlivesARestart()
 	{
 		string data = Play.Saved(Play.NewData(), "coinCount:int:500");
-		Play.Run(data, "tap WeaponsBg; tap BuyAK47; type BuyCount 1; click BuyButton; tap BuyClose; tap Next; tap Next; tap M3; tap SettingBg; tap ReduceEnemy; tap SettingClose");
+		Play.Run(data, "tap WeaponsBg; tap BuyAK47; type BuyCount 1; click BuyButton; tap BuyClose; tap WeaponsClose; tap PlayBg; wait 2; hold FireButton 0.5; tap Back; tap WeaponsBg; tap Next; tap Next; tap M3; tap SettingBg; tap ReduceEnemy; tap SettingClose");
 		string[] screens = Play.Screens(Play.Run(data, "tap WeaponsBg; tap BuyAK47; show; tap BuyClose; tap WeaponsClose; tap SettingBg; show"));
-		Assert.Contains("text BuyCoins: 400", screens[0]);
+		Assert.Contains("text BuyCoins: 420", screens[0]);
 		Assert.Contains("text BuyClips: 6", screens[0]);
 		Assert.Contains("label EnemyCount: 3", screens[1]);
 		Assert.Contains("curSelectedGun:int:7", Play.Prefs(data));
