@@ -74,17 +74,15 @@ public class FingerEvent : MonoBehaviour {
 			// Checks the limit before adding, so pitch can overshoot ±70 by one step, then stops
 			// moving that way.
 			if (fingerPos.y-beginFingerPos.y>0) {
-				if (xRotateValue <= -70)
+				if (xRotateValue > -70)
 				{
-					return;
+					xRotateValue += -GameData.sensitivityValue*(fingerPos.y-beginFingerPos.y)*xS;
 				}
-				xRotateValue += -GameData.sensitivityValue*(fingerPos.y-beginFingerPos.y)*xS;
 				
 			} else {
-				if (xRotateValue>=70) {
-					return;
+				if (xRotateValue<70) {
+					xRotateValue += -GameData.sensitivityValue*(fingerPos.y-beginFingerPos.y)*xS;
 				}
-				xRotateValue += -GameData.sensitivityValue*(fingerPos.y-beginFingerPos.y)*xS;
 			}
 			
 			rotateVec3.x=xRotateValue;

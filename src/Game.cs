@@ -90,7 +90,7 @@ public class Game : MonoBehaviour
             glock.name = "_PlayerFail";
 
         player = glock.transform;
-        playerController = (curPlayer.GetComponent<Player>()).playerController.transform;
+        playerController = (glock.GetComponent<Player>()).playerController.transform;
 
         Destroy(curPlayer.gameObject);
         glock.BroadcastMessage("initPlay");

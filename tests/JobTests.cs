@@ -44,6 +44,8 @@ public class JobTests
 		Assert.DoesNotContain("texture squat", turned);
 		string keys = Play.Fresh("tap PlayBg; wait 1.5; key a 1; show", "--platform desktop");
 		Assert.Matches("texture RadarPlayer \\((8\\d|9\\d),", keys);
+		string pitched = Play.Fresh("tap PlayBg; wait 1.5; drag 600 0 600 480 0.3; drag 400 0 800 480 0.3; key a 3; show", "--platform desktop");
+		Assert.Matches("texture RadarPlayer \\(8[0-4],", pitched);
 	}
 
 	[Fact]
