@@ -114,7 +114,7 @@ public class AdjustGui : MonoBehaviour {
 			}
 			
 			guiText.font=myshFonts[adjustFont(fontsize)];
-		}catch(System.Exception ex){}
+		}catch(System.Exception){}
 	}
 	
 	/// <summary>

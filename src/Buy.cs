@@ -46,7 +46,7 @@ public class Buy : MonoBehaviour {
 				buySuccessStr=buySuccessStr.Replace("$",""+buyPrice);
 				Messenger<string>.Broadcast("showMsg",buySuccessStr);
 			}
-		}catch(System.Exception ex){
+		}catch(System.Exception){
 			Messenger<string>.Broadcast("showMsg",GameData.enterNumbers);
 		}
 	}

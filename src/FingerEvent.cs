@@ -60,12 +60,12 @@ public class FingerEvent : MonoBehaviour {
 	
 	void FingerGestures_OnFingerMove(int fingerIndex, Vector2 fingerPos)
 	{
-		if (Game.playerController==null || (int)GameData.gameState != (int)GameState.GAMEPLAY) {
+		if (Game.playerController==null || GameData.gameState != GameState.GAMEPLAY) {
 			return;
 		}
 		
 		if (beginFingerIndex==fingerIndex && bFingerMoveEnable){
-			Transform t = Game.playerController.transform;
+			Transform t = Game.playerController;
 			lowerBodyDeltaRotation = Quaternion.Euler(0f, GameData.sensitivityValue*(fingerPos.x-beginFingerPos.x)*xS, 0f);
 			lowerBodyDeltaRotation2 = lowerBodyDeltaRotation*t.rotation;
 			rotateVec3=t.eulerAngles;
@@ -100,7 +100,7 @@ public class FingerEvent : MonoBehaviour {
 			return;
 		}
 		
-		Transform t = Game.playerController.transform;
+		Transform t = Game.playerController;
 		rotateVec3=t.eulerAngles;
 		// Clears any roll left by the yaw composition, and re-enables turning for the next drag.
 		rotateVec3.z=0;

@@ -43,7 +43,7 @@ public class Game : MonoBehaviour
             if (p1)
             {
                 player = p1.transform;
-                Player pla = (Player)p1.GetComponent<Player>();
+                Player pla = p1.GetComponent<Player>();
                 playerController = pla.playerController.transform;
             }
             return;
@@ -77,20 +77,19 @@ public class Game : MonoBehaviour
         }
         if (curPlayer)
         {
-            playerController = (curPlayer.GetComponent<Player>()).playerController.transform;
+            playerController = curPlayer.GetComponent<Player>().playerController.transform;
         }
-        Transform pConttransform = playerController.transform;
-        Vector3 euler1 = pConttransform.eulerAngles;
+        Vector3 euler1 = playerController.eulerAngles;
         euler1.x = 0;
-        pConttransform.eulerAngles = euler1;
-        var glock = Instantiate(weapons[index], player.position, playerController.transform.rotation) as GameObject;
+        playerController.eulerAngles = euler1;
+        var glock = Instantiate(weapons[index], player.position, playerController.rotation) as GameObject;
         if (curGun != GUNS.NULL)
             glock.name = "_Player";
         else
             glock.name = "_PlayerFail";
 
         player = glock.transform;
-        playerController = (glock.GetComponent<Player>()).playerController.transform;
+        playerController = glock.GetComponent<Player>().playerController.transform;
 
         Destroy(curPlayer.gameObject);
         glock.BroadcastMessage("initPlay");
@@ -146,10 +145,10 @@ public class Game : MonoBehaviour
         Messenger<string>.Broadcast("showMsg", GameData.failPass);
         Messenger.Broadcast("PlayerdDie");
 
-        Vector3 u = playerController.transform.TransformDirection(Vector3.forward);
-        Vector3 pos = player.transform.position;
+        Vector3 u = playerController.TransformDirection(Vector3.forward);
+        Vector3 pos = player.position;
         pos = pos + 1.5f * u;
-        Instantiate(policeObj, pos, playerController.transform.rotation);
+        Instantiate(policeObj, pos, playerController.rotation);
 
         GameData.FlushAllData();
         Invoke("startGame", 6);

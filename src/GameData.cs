@@ -13,13 +13,13 @@ public class GameData : MonoBehaviour {
 	/// Radar size in pixels at an 800-pixel-wide reference screen, scaled to the real width in
 	/// Start.
 	/// </summary>
-	public static float leiDaWidth=(float)154;
+	public static float leiDaWidth=154.0f;
 	
 	#region xW yW
 	/// <summary>
 	/// World extent mapped onto the radar horizontally; xs = radar pixels per world unit on x.
 	/// </summary>
-	public const float xWidth=(float)125;
+	public const float xWidth=125.0f;
 	public const float yHeight=143.0f;
 	/// <summary>
 	/// Example: on an 800-wide screen xs = 154*1/125 = 1.232 and ys = 154/143 ≈ 1.077.

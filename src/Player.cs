@@ -78,8 +78,8 @@ public class Player : MonoBehaviour {
 			guiRect.width *= AdjustGui.xScale;
 			guiRect.height *= AdjustGui.xScale;
 			// Truncated to whole pixels after upscaling.
-			guiRect.width = (float)(int)guiRect.width;
-			guiRect.height = (float)(int)guiRect.height;
+			guiRect.width = (int)guiRect.width;
+			guiRect.height = (int)guiRect.height;
 		}
 
 		guiRect.y = Screen.height * 0.5f - guiRect.y - guiRect.height;
@@ -424,8 +424,7 @@ public class Player : MonoBehaviour {
 		beginShootTime = Time.time;
 		
 		if( !shootPos ) {
-			GameObject tempGameObject = GameObject.Find("shootPos");
-			shootPos = tempGameObject.transform;
+			shootPos = GameObject.Find("shootPos").transform;
 		}
 		
 		// 射击火焰
@@ -465,8 +464,7 @@ public class Player : MonoBehaviour {
 		BroadcastMessage("ShootSound");
 		
 		if( !shootPos ) {
-			GameObject tempGameObject = GameObject.Find("shootPos");
-			shootPos = tempGameObject.transform;
+			shootPos = GameObject.Find("shootPos").transform;
 		}
 		
 		// 射击火焰
