@@ -42,8 +42,7 @@ public class MainGame : MonoBehaviour {
 		}
 		GameData.gameState=GameState.GAMEMENU;
 		Messenger.Broadcast("buttonClick");
-		// Sends 9 as the weapon index.
-		Messenger<int>.Broadcast("switchWeapon",9);
+		Messenger<int>.Broadcast("switchWeapon",(int)GUNS.NULL);
 		Messenger<bool>.Broadcast("showMenu",true);
 		Messenger<bool>.Broadcast("showMainGame",false);
 	}

@@ -155,7 +155,7 @@ public class Player : MonoBehaviour {
 	
 	public void PlayerDie() {
 		lifeValue = 0;
-		Messenger<int>.Broadcast("switchWeapon", 9);
+		Messenger<int>.Broadcast("switchWeapon", (int)GUNS.NULL);
 		Messenger.Broadcast("failLevel");
 		GameData.playerWin = -1;
 	}
@@ -194,7 +194,7 @@ public class Player : MonoBehaviour {
 		
 		// Leaving the map bounds kills the player. The playerWin check keeps PlayerDie from
 		// running twice.
-		if( transform.position.x < -125 || transform.position.z < -143) {
+		if( transform.position.x < -GameData.xWidth || transform.position.z < -GameData.yHeight) {
 			if( GameData.playerWin == 0) 
 				PlayerDie();
 		}
@@ -278,9 +278,9 @@ public class Player : MonoBehaviour {
 		
 		
 		if( fireButton.HitTest( GameData.touchDownPosition ) ) {
-			// Gun 0 fires once per press, because bPressed is consumed here. Other guns fire for
-			// as long as the button is held.
-			if( GameData.curSelectedGun == 0 ) {
+			// The Desert Eagle fires once per press, because bPressed is consumed here. Other guns
+			// fire for as long as the button is held.
+			if( GameData.curSelectedGun == (int)GUNS.DESERTEAGLE ) {
 				if( bPressed ) {
 					bPressed = false;
 					shoot();
@@ -366,7 +366,7 @@ public class Player : MonoBehaviour {
 			else  {
 				Messenger.Broadcast("dryFire");
 				
-				if( GameData.curSelectedGun == 0 ) {
+				if( GameData.curSelectedGun == (int)GUNS.DESERTEAGLE ) {
 					BroadcastMessage("shootEmpty");
 				}
 			}
@@ -389,8 +389,8 @@ public class Player : MonoBehaviour {
 		
 		float spTime = Time.time - beginShootTime;
 			
-		// Gun 7 has its own path with no tap-versus-hold split.
-		if( GameData.curSelectedGun == 7 ) {
+		// The M3 has its own path with no tap-versus-hold split.
+		if( GameData.curSelectedGun == (int)GUNS.M3 ) {
 			doShootM3(spTime);
 			return;
 		}
