@@ -99,11 +99,11 @@ public class AdjustGui : MonoBehaviour {
 			pixelOffset.x = pixelOffset.x * xScale;
 			pixelOffset.y = pixelOffset.y * yScale;
 			guiText.pixelOffset = pixelOffset;
-			string a=guiText.font.name;
+			string sizeText=guiText.font.name;
 			// The font name must be "MSYH" followed by a size, such as "MSYH14". A name that does
 			// not parse throws, and the catch leaves that text unscaled.
-			a=a.Replace("MSYH",string.Empty);
-			int fontsize=int.Parse(a);
+			sizeText=sizeText.Replace("MSYH",string.Empty);
+			int fontsize=int.Parse(sizeText);
 			
 			// Uses the smaller scale so text still fits on the narrower axis. At 1.5 and 2, size
 			// 14 becomes 21.
@@ -124,14 +124,14 @@ public class AdjustGui : MonoBehaviour {
 	/// </summary>
 	int adjustFont(int fontsize)
 	{
-		float temp = 100000;
+		float minDistance = 100000;
 		int index = -1;
 		
 		for( int i = 0 ; i < fontsizeArr.Length ; i ++ )
 		{
-			if(Mathf.Abs( fontsize - fontsizeArr[ i ] ) <temp)
+			if(Mathf.Abs( fontsize - fontsizeArr[ i ] ) <minDistance)
 			{
-				temp = Mathf.Abs(fontsize - fontsizeArr[ i ]);
+				minDistance = Mathf.Abs(fontsize - fontsizeArr[ i ]);
 				index = i;
 			}
 		}

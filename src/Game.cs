@@ -39,12 +39,12 @@ public class Game : MonoBehaviour
     {
         if (!player || !playerController)
         {
-            GameObject p1 = GameObject.Find("_Player");
-            if (p1)
+            GameObject playerObject = GameObject.Find("_Player");
+            if (playerObject)
             {
-                player = p1.transform;
-                Player pla = p1.GetComponent<Player>();
-                playerController = pla.playerController.transform;
+                player = playerObject.transform;
+                Player playerScript = playerObject.GetComponent<Player>();
+                playerController = playerScript.playerController.transform;
             }
             return;
         }
@@ -82,17 +82,17 @@ public class Game : MonoBehaviour
         Vector3 euler1 = playerController.eulerAngles;
         euler1.x = 0;
         playerController.eulerAngles = euler1;
-        var glock = Instantiate(weapons[index], player.position, playerController.rotation) as GameObject;
+        var newPlayer = Instantiate(weapons[index], player.position, playerController.rotation) as GameObject;
         if (curGun != GUNS.NULL)
-            glock.name = "_Player";
+            newPlayer.name = "_Player";
         else
-            glock.name = "_PlayerFail";
+            newPlayer.name = "_PlayerFail";
 
-        player = glock.transform;
-        playerController = glock.GetComponent<Player>().playerController.transform;
+        player = newPlayer.transform;
+        playerController = newPlayer.GetComponent<Player>().playerController.transform;
 
         Destroy(curPlayer.gameObject);
-        glock.BroadcastMessage("initPlay");
+        newPlayer.BroadcastMessage("initPlay");
         if (GameData.gunBullets[GameData.curSelectedGun] == 0 &&
             GameData.gunsBulletsClip[GameData.curSelectedGun] > 0
             )

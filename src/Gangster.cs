@@ -5,7 +5,7 @@ using UnityEngine;
 /// of four shooting styles.
 /// </summary>
 public class Gangster : MonoBehaviour {
-	private NavMeshAgent man;
+	private NavMeshAgent agent;
 	public Transform target;
     public Transform towardPlayer;
 	private CharacterController cc;
@@ -86,8 +86,8 @@ public class Gangster : MonoBehaviour {
 		}
 		enableShoot=b;
         bullets=Random.Range(15,31);
-        man.SetDestination(target.position);
-        man.Stop();
+        agent.SetDestination(target.position);
+        agent.Stop();
 		// Keeps the current stance about 30% of the time; otherwise a new one is picked next fight
 		// frame.
 		if(Random.value>0.3f)
@@ -97,7 +97,7 @@ public class Gangster : MonoBehaviour {
 	
 	
 	void Start () {
-		man=GetComponent<NavMeshAgent>();
+		agent=GetComponent<NavMeshAgent>();
 		target=GameObject.Find("_Player").transform;
         towardPlayer = GameObject.Find("towardto").transform;
 		cc = GetComponent<CharacterController> ();
@@ -161,7 +161,7 @@ public class Gangster : MonoBehaviour {
                 {
                     float x = Random.Range(-10 , 10);
                     float z = Random.Range(-10 , 10);
-                    man.SetDestination(new Vector3(transform.position.x+x, 20, transform.position.z+z));
+                    agent.SetDestination(new Vector3(transform.position.x+x, 20, transform.position.z+z));
                     SendMessage("runreload");
                 }
                 else if (shootState == ShootState.CROUCHSHOOT)
@@ -224,13 +224,13 @@ public class Gangster : MonoBehaviour {
 			return;
 		}
 		if(gangsterState==GangsterState.FINDINGPLAYER){
-			man.SetDestination(target.position);
+			agent.SetDestination(target.position);
 			SendMessage("run");
 			SendMessage("footStep");
 		}
 	    if(gangsterState==GangsterState.FIGHTING){
             
-		    man.Stop();
+		    agent.Stop();
             if(shootState==ShootState.NONE){
 				// Int Range excludes the upper bound, so 1..4 picks one of the four shooting
 				// states.

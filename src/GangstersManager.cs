@@ -33,9 +33,9 @@ public class GangstersManager : MonoBehaviour {
 		// GangstersPoint objects.
 		for(int i=0;i<GameData.gangsterCount;i++){
 			int r=Random.Range(0,arr.Count);
-			GameObject ty=(GameObject)arr[r];
-			Instantiate(gangster,ty.transform.position,Quaternion.identity);
-			arr.Remove(ty);
+			GameObject point=(GameObject)arr[r];
+			Instantiate(gangster,point.transform.position,Quaternion.identity);
+			arr.Remove(point);
 		}
 	}
 }
